@@ -1,0 +1,5 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using SyleTo;
+using SyleTo.WebControls;

@@ -1,0 +1,42 @@
+namespace SyleTo.Include.Installation.Ref {
+    public class ASPX_SysReq : System.Web.UI.Page  {
+        private const string UC_PATH = "Ref/UC_SysReq.ascx";
+        protected System.Web.UI.WebControls.PlaceHolder PH_Main;
+
+        #region Web Form Designer generated code
+        override protected void OnInit(System.EventArgs e) {
+            InitializeComponent();
+            base.OnInit(e);
+        }
+        
+        private void InitializeComponent() {    
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+        #endregion
+
+        /// <summary>
+        /// Builds the page by loading the shared layout, putting this page's content control into
+        /// it and attaching the layout to PH_Main.
+        /// </summary>
+        private void Page_Load(object sender, System.EventArgs e) {
+            try {
+                // Init runs only while ApplicationPath is still empty; every path below is built
+                // on it.
+                if(Main.ApplicationPath == "") {
+                    Main.Init();
+                }
+
+                SyleTo.Include.Installation.Common.UC_Main m = (SyleTo.Include.Installation.Common.UC_Main)LoadControl(Main.ApplicationPath + "/Common/UC_Main.ascx");
+                m.ID = "m";
+                System.Web.UI.Control UC = LoadControl(Main.ApplicationPath + "/" + UC_PATH);
+                UC.ID = "UC";
+                // The property is named by a string, so renaming it in UC_SysReq breaks this
+                // silently.
+                m.Refl_SetProperty(UC, "PrintVersionLinkParameter", UC_PATH);
+                m.PH_MainData.Controls.Add(UC);
+                // The layout is attached last, after its content and property are in place.
+                this.PH_Main.Controls.Add(m);
+            } catch {}
+        }
+    }
+}

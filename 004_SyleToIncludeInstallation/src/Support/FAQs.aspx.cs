@@ -1,0 +1,71 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using SyleTo.Include.Installation;
+using SyleTo.Include.Installation.Common;
+
+namespace SyleTo.Include.Installation.Support
+{
+	public class ASPX_FAQs : System.Web.UI.Page
+	{
+        protected System.Web.UI.WebControls.PlaceHolder PH_Main;
+        /// <summary>
+        /// Joined to Main.ApplicationPath with "/", so it carries no leading slash.
+        /// </summary>
+        private string UC_PATH = "Support/UC_FAQs.ascx";
+
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+            try
+            {
+                if (Main.ApplicationPath == "")
+                {
+                    Main.Init();
+                }
+
+                // The loaded control must be a UC_Main; otherwise the cast throws and, being
+                // caught below, leaves PH_Main empty.
+                UC_Main UC = (UC_Main)LoadControl(Main.ApplicationPath + "/Common/UC_Main.ascx");
+                UC.ID = "m";
+
+                System.Web.UI.Control ctl = LoadControl(Main.ApplicationPath + "/" + UC_PATH);
+                ctl.ID = "UC";
+
+                // Set before the frame is added to PH_Main, which is when the FAQs control's
+                // Page_Load first runs.
+                UC.Refl_SetProperty(ctl, "PrintVersionLinkParameter", UC_PATH);
+
+                UC.PH_MainData.Controls.Add(ctl);
+                PH_Main.Controls.Add(UC);
+            }
+            catch
+            {
+            }
+        }
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+
+    }
+}
