@@ -95,7 +95,7 @@ namespace SyleTo.Include.Installation.Common
 				{
 					NavJS = NAV_JS.Replace("$ApplicationPath$",ApplicationPath);
 
-					nv1.ClientScriptSource = SyleTo.WebControls.GalsaBex.ClientScriptSourceValues.File;
+					nv1.ClientScriptSource = SyleTo.WebControls.GalsaBex.ClientScriptSourceValues.ExternalFile;
 
 					//cehck in our own directory {override}
 					string strAppPath = "";
