@@ -60,6 +60,14 @@ namespace SyleTo.Include.Installation.Support
                 }
 
                 ApplicationPath = Main.ApplicationPath;
+
+                if (PrintVersionLinkParameter != "")
+                {
+                    UC_PrintVersionLink UC_link = (UC_PrintVersionLink)LoadControl(ApplicationPath + "/Common/UC_PrintVersionLink.ascx");
+                    UC_link.ID = "PL";
+                    UC_link.PrintVersionLinkParameter = Server.UrlEncode(ApplicationPath + "/" + PrintVersionLinkParameter);
+                    PH_Print_Version_Link.Controls.Add(UC_link);
+                }
             }
             catch
             {

@@ -1,0 +1,10 @@
+<%@ Page Language="c#" AutoEventWireup="false" Inherits="SyleTo.Include.Installation.Ex.ASPX_FromURL" %>
+<!DOCTYPE html>
+<html>
+<head><title>From URL</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<asp:PlaceHolder id="PH_Main" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ Application Inherits="SolbeRa.Global" Language="C#" %>

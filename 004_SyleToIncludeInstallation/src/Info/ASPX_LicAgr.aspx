@@ -1,0 +1,10 @@
+<%@ Page Language="c#" AutoEventWireup="false" Inherits="SyleTo.Include.Installation.Info.ASPX_LicAgr" %>
+<!DOCTYPE html>
+<html>
+<head><title>License Agreement</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<asp:PlaceHolder id="PH_Main" runat="server" />
+</form>
+</body>
+</html>
