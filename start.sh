@@ -9,6 +9,7 @@ here=$(cd "$(dirname "$0")" && pwd)
 port=8080
 root="$here/004_SyleToIncludeInstallation/src"
 production=0
+page=Default.aspx
 while [ $# -gt 0 ]; do
 	case "$1" in
 		--port) port=$2; shift 2 ;;
@@ -41,6 +42,7 @@ if [ "$production" = 1 ]; then
 	cp -r "$root/bin" "$run/site/bin"
 	printf 'true' > "$run/site/bin/Production.txt"
 	root="$run/site"
+	page=Include/Default.aspx
 fi
 
 cat > "$run/nginx.conf" <<CONF
@@ -77,7 +79,7 @@ pids+=($!)
 for _ in $(seq 1 100); do
 	if python3 -c "import socket; socket.create_connection(('127.0.0.1', $port), 1)" 2>/dev/null \
 		&& python3 -c "import socket; socket.create_connection(('127.0.0.1', $fcgi_port), 1)" 2>/dev/null; then
-		echo "Site started: http://127.0.0.1:$port/Default.aspx"
+		echo "Site started: http://127.0.0.1:$port/$page"
 		wait -n "${pids[@]}" || true
 		echo "a server stopped; see its log in $run" >&2
 		cat "$run"/*.log >&2

@@ -1,0 +1,3 @@
+<%@ Control Language="c#" %>
+<%-- Stand-in for the production web site's box for a visitor who is not signed in. --%>
+Not signed in

@@ -1,0 +1,1 @@
+// Stand-in for the production web site's menu script; the stand-in top menu needs nothing from it.
