@@ -53,6 +53,29 @@ namespace SyleTo.Tests
 		}
 
 		[Theory]
+		[InlineData("&skin=Skin/&prefix=my", "my")]
+		[InlineData("&skin=Skin/&prefix=1x", "s1x")]
+		[InlineData("&prefix=my", "")]
+		public void CssClassesTakeThePrefixOnlyWithASkin(string query, string prefix)
+		{
+			string html = site.Get("/Nav.aspx?s=Tree.xml" + query);
+
+			Assert.Contains("\r\n." + prefix + "NavMain {", html);
+			Assert.Contains("class=\"" + prefix + "NavMain\"", html);
+			Assert.Contains("this." + Key(html) + "ccp='" + prefix + "';", html);
+		}
+
+		[Fact]
+		public void ShowLinesDrawsTheSkinsLineImages()
+		{
+			Assert.DoesNotContain("mLn.gif", site.Get("/Nav.aspx?s=Tree.xml&skin=Skin/"));
+
+			string html = site.Get("/Nav.aspx?s=Tree.xml&skin=Skin/&lines=1");
+
+			Assert.Equal(2, Regex.Matches(html, "<img src=\"Skin/mLn.gif\"").Count);
+		}
+
+		[Theory]
 		[InlineData("NotXml.xml", "[ER:0001]")]
 		[InlineData("Missing.xml", "[ER:0006]")]
 		public void AStructureFileThatCantBeReadShowsItsMessage(string file, string code)

@@ -97,6 +97,8 @@ namespace SyleTo.Tests
 			System.IO.Directory.CreateDirectory(to);
 			foreach (string file in System.IO.Directory.GetFiles(from))
 				System.IO.File.Copy(file, System.IO.Path.Combine(to, System.IO.Path.GetFileName(file)));
+			foreach (string dir in System.IO.Directory.GetDirectories(from))
+				Copy(dir, System.IO.Path.Combine(to, System.IO.Path.GetFileName(dir)));
 		}
 	}
 }

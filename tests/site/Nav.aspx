@@ -7,7 +7,10 @@ void Page_Load(object sender, EventArgs e)
 {
 	if (Request.QueryString["s"] != null) nv.StructureFileURL = Request.QueryString["s"];
 	if (Request.QueryString["skin"] != null) nv.SkinFolderURL = Request.QueryString["skin"];
+	if (Request.QueryString["prefix"] != null) nv.CSSClassesPrefix = Request.QueryString["prefix"];
 	nv.AutoPostBack = Request.QueryString["apb"] == "1";
+	nv.ShowLines = Request.QueryString["lines"] == "1";
+	nv.ExpandSinglePath = Request.QueryString["esp"] == "1";
 	if (Request.QueryString["ext"] == "1") nv.ClientScriptSource = GalsaBex.ClientScriptSourceValues.ExternalFile;
 	nv.OnItemClick += delegate(object s, NavEventArgs args) { clicked.Text = args.ItemID; };
 	selected.Text = nv.GetSelectedItemID();
