@@ -22,7 +22,7 @@ namespace SyleTo.Tests
 			return fields;
 		}
 
-		static string Key(string html)
+		internal static string Key(string html)
 		{
 			return Regex.Match(html, "name=\"n_(\\w+)_vs\"").Groups[1].Value;
 		}

@@ -55,7 +55,7 @@ namespace SyleTo.Tests
 		public void NavigatingPostsToTheItemsPageAndKeepsTheMenuState()
 		{
 			string html = site.Get("/Default.aspx");
-			string key = Regex.Match(html, "name=\"n_(\\w+)_vs\"").Groups[1].Value;
+			string key = GalsaBexTests.Key(html);
 			var form = new NameValueCollection
 			{
 				{ "__EVENTTARGET", "Form1" }, { "__EVENTARGUMENT", "" },
