@@ -18,8 +18,7 @@ while [ $# -gt 0 ]; do
 		*) echo "usage: $0 [--port PORT] [--root SITE_FOLDER] [--production]" >&2; exit 2 ;;
 	esac
 done
-[ -f "$root/bin/SyleTo.Include.Installation.dll" ] || [ -f "$root/bin/SyleTo.WebControls.dll" ] \
-	|| { echo "$root/bin holds no build: run dotnet build first" >&2; exit 1; }
+[ -f "$root/bin/SyleTo.WebControls.dll" ] || { echo "$root/bin holds no build: run dotnet build first" >&2; exit 1; }
 
 run=$(mktemp -d)
 pids=()
@@ -81,7 +80,7 @@ for _ in $(seq 1 100); do
 		&& python3 -c "import socket; socket.create_connection(('127.0.0.1', $fcgi_port), 1)" 2>/dev/null; then
 		echo "Site started: http://127.0.0.1:$port/$page"
 		wait -n "${pids[@]}" || true
-		echo "a server stopped; see its log in $run" >&2
+		echo "a server stopped; the logs follow" >&2
 		cat "$run"/*.log >&2
 		exit 1
 	fi
