@@ -1043,7 +1043,7 @@ namespace SyleTo.WebControls
 			}
 			catch
 			{
-				myMessagesHeap.Add("1008");
+				myMessagesHeap.Add("ER:1008");
 			}
 			return html;
 		}
@@ -1208,6 +1208,7 @@ namespace SyleTo.WebControls
 				stream=OpenUrlStream(url);
 				System.IO.StreamReader reader=new System.IO.StreamReader(stream);
 				content=reader.ReadToEnd();
+				reader.Close();
 				return content;
 			}
 			content=ReadFile(System.Web.HttpContext.Current.Request.MapPath(url));
@@ -1237,7 +1238,7 @@ namespace SyleTo.WebControls
 					System.Net.HttpWebRequest request;
 					request=(System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
 					request.Timeout=URLOperationsTimeout;
-					request.GetResponse();
+					request.GetResponse().Close();
 					
 					return true;
 				}
@@ -1509,6 +1510,7 @@ namespace SyleTo.WebControls
 				{
 					stream=OpenUrlStream(imageUrl);
 					img=System.Drawing.Image.FromStream(stream);
+					stream.Close();
 				}
 				else
 				{
@@ -1526,6 +1528,7 @@ namespace SyleTo.WebControls
 				// missing skin image never stops rendering.
 				OpenCloseImgWidth=int.Parse(img.Width.ToString());
 				OpenCloseImgHeight=int.Parse(img.Height.ToString());
+				img.Dispose();
 			}
 			catch
 			{
@@ -1547,6 +1550,7 @@ namespace SyleTo.WebControls
 				{
 					stream=OpenUrlStream(imageUrl);
 					img=System.Drawing.Image.FromStream(stream);
+					stream.Close();
 				}
 				else
 				{
@@ -1562,6 +1566,7 @@ namespace SyleTo.WebControls
 				}
 				LineImgWidth=int.Parse(img.Width.ToString());
 				LineImgHeight=int.Parse(img.Height.ToString());
+				img.Dispose();
 			}
 			catch
 			{

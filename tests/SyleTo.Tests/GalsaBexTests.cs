@@ -75,6 +75,13 @@ namespace SyleTo.Tests
 			Assert.Equal(2, Regex.Matches(html, "<img src=\"Skin/mLn.gif\"").Count);
 		}
 
+		[Fact]
+		public void EachStructureFileReadOverHttpReleasesItsConnection()
+		{
+			for (int i = 0; i < 4; i++)
+				Assert.Contains(">Alpha one<", site.Get("/Nav.aspx?s=" + site.BaseUrl + "/Tree.xml&lines=1&skin=" + site.BaseUrl + "/Skin/"));
+		}
+
 		[Theory]
 		[InlineData("NotXml.xml", "[ER:0001]")]
 		[InlineData("Missing.xml", "[ER:0006]")]

@@ -149,6 +149,11 @@ namespace SyleTo.WebControls.Common
             if (MessageCode == "")
                 return;
 
+            if (MessageParameter == "")
+            {
+                MessageParameter = "\"\"";
+            }
+
             //Get the correct message string based on MessageCode
             string message = this.GetAndFormatMessage(MessageCode, MessageParameter);
 

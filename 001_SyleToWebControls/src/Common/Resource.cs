@@ -112,7 +112,7 @@ namespace SyleTo.WebControls.Common
 			{
 				//Load Image from Embedded Resource
 				Stream ImageStream = myAssembly.GetManifestResourceStream(ResourcePath + this._ResourceName);
-				ImageReturned = Image.FromStream(ImageStream);
+				ImageReturned = Image.FromStream(new MemoryStream(new BinaryReader(ImageStream).ReadBytes((int)ImageStream.Length)));
 				ImageStream.Close();
 			}
 			catch
@@ -213,7 +213,7 @@ namespace SyleTo.WebControls.Common
 			{
 				//If the file exists load the data fromt the text file into a filestream and then return the text to the calling method
 				FileStream f = new FileStream(FileWithPath, FileMode.Open, FileAccess.Read);
-				ImageReturned = Image.FromStream(f);
+				ImageReturned = Image.FromStream(new MemoryStream(new BinaryReader(f).ReadBytes((int)f.Length)));
 				f.Close();
 			}
 			catch
