@@ -38,6 +38,16 @@ namespace SyleTo.Tests
 		}
 
 		[Fact]
+		public void EachUrlLoadReleasesItsConnection()
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				var include = new ValreVo { IncludeFileURL = site.BaseUrl + "/Tree.xml", RequestURLTimeout = 3000 };
+				Assert.Contains("text=\"Alpha one\"", include.Render());
+			}
+		}
+
+		[Fact]
 		public void AUrlThatCantBeLoadedShowsER0001NamingIt()
 		{
 			string url = site.BaseUrl + "/missing.htm";

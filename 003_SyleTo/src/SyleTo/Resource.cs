@@ -82,7 +82,7 @@ namespace SyleTo
 			try 
 			{
 				Stream s = assembly.GetManifestResourceStream(ResourcePath + _ResourceName);
-				Result = Image.FromStream(s);
+				Result = Image.FromStream(new MemoryStream(new BinaryReader(s).ReadBytes((int)s.Length)));
 				s.Close();
 			}
 			catch 
@@ -153,7 +153,7 @@ namespace SyleTo
 			try 
 			{
 				FileStream fs =	new FileStream(FileWithPath, FileMode.Open, FileAccess.Read);
-				result = Image.FromStream(fs);
+				result = Image.FromStream(new MemoryStream(new BinaryReader(fs).ReadBytes((int)fs.Length)));
 
 				fs.Close();
 			}

@@ -189,6 +189,7 @@ namespace SyleTo.WebControls
 				
 				StreamReader stmReader = new StreamReader ( s );
 				Result = stmReader.ReadToEnd();
+				stmReader.Close();
 				return Result;
 			}
 
