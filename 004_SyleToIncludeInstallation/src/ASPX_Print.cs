@@ -30,7 +30,7 @@ namespace SyleTo.Include.Installation
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-            // Any exception is swallowed, leaving the print page without the form.
+            // Any exception is raised again with Error.RaiseError's report.
             try
             {
                 // Initialise Main before the control path below is built from its ApplicationPath.
@@ -47,8 +47,9 @@ namespace SyleTo.Include.Installation
                 UC_PF.ID = "PF";
                 PH_Main.Controls.Add(UC_PF);
             }
-            catch
+            catch (System.Exception ex)
             {
+                Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), "");
             }
         }
 

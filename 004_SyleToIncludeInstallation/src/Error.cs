@@ -129,9 +129,13 @@ namespace SyleTo.Include.Installation
 				PropertyInfo[] objProps = ComponentInstance.GetType().GetProperties();
 				foreach( PropertyInfo objProp in objProps )
 				{
-					strAllPropValues = strAllPropValues + objProp.Name + "=" + 
-						objProp.GetValue(ComponentInstance,null).ToString() +
-						"\r\n";
+					try
+					{
+						strAllPropValues = strAllPropValues + objProp.Name + "=" + 
+							Convert.ToString(objProp.GetValue(ComponentInstance,null)) +
+							"\r\n";
+					}
+					catch{}
 				}
 			}
 			catch{}

@@ -1,17 +1,21 @@
 using System.Collections.Specialized;
+using System.IO;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml;
 using Xunit;
 
 namespace SyleTo.Tests
 {
-	public class InstallationSiteTests : IClassFixture<InstallationSite>
+	public class InstallationSiteTests : IClassFixture<InstallationSite>, IClassFixture<TestSite>
 	{
 		readonly InstallationSite site;
+		readonly TestSite testSite;
 
-		public InstallationSiteTests(InstallationSite site)
+		public InstallationSiteTests(InstallationSite site, TestSite testSite)
 		{
 			this.site = site;
+			this.testSite = testSite;
 		}
 
 		[Fact]
@@ -52,6 +56,17 @@ namespace SyleTo.Tests
 		}
 
 		[Fact]
+		public void APageWhoseControlsCantBeLoadedRaisesTheErrorReport()
+		{
+			var error = Assert.Throws<WebException>(() => testSite.Get("/Info/ASPX_History.aspx"));
+
+			Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)error.Response).StatusCode);
+			string report = new StreamReader(error.Response.GetResponseStream()).ReadToEnd();
+			Assert.Contains("Exception Message:", report);
+			Assert.Contains("UC_Main.ascx", report);
+		}
+
+		[Fact]
 		public void NavigatingPostsToTheItemsPageAndKeepsTheMenuState()
 		{
 			string html = site.Get("/Default.aspx");
@@ -79,6 +94,7 @@ namespace SyleTo.Tests
 			Assert.DoesNotContain("nv.i(", html);
 
 			Assert.Contains("Data not found!", site.Get("/Print.aspx?UC=%2fRef%2fUC_Missing.ascx"));
+			Assert.Contains("Data not found!", site.Get("/Print.aspx?UC=%2fCommon%2fUC_Main.ascx"));
 		}
 
 		[Fact]

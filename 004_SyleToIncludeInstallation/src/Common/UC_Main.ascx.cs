@@ -178,8 +178,9 @@ namespace SyleTo.Include.Installation.Common
 					nv1.SkinFolderURL = "../Skins/SideMenu/";
 				}
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), "");
 			}
 			
 		}//Page_Load
@@ -216,8 +217,9 @@ namespace SyleTo.Include.Installation.Common
 				PropertyInfo PropInfo = t.GetProperty(PropertyName);
 				PropInfo.SetValue(Component, PropertyValue, null);
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), "");
 			}
 		}//SetProperty
 

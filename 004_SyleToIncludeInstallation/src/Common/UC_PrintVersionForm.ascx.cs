@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using System.Web.UI;
+using System.Text.RegularExpressions;
 
 namespace SyleTo.Include.Installation.Common
 {
@@ -47,6 +48,9 @@ namespace SyleTo.Include.Installation.Common
 					strPrintItemName = oPrintItemName.ToString();
 					if (strPrintItemName !="")
 					{
+						//only a content control of the site's pages is printed
+						if (!Regex.IsMatch(strPrintItemName, "^" + Regex.Escape(ApplicationPath) + "/(Info|Ref|Ex|Support)/UC_\\w+\\.ascx$", RegexOptions.IgnoreCase))
+							throw new HttpException(404, "Data not found!");
 						System.Web.UI.Control UC_ForPrinting = LoadControl(strPrintItemName);
 						ph_UC_ForPrinting.Controls.Add(UC_ForPrinting);
 					}

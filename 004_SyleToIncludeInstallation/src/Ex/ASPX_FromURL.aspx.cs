@@ -36,7 +36,7 @@ namespace SyleTo.Include.Installation.Ex
 				PH_Main.Controls.Add(m);
 			
 			}
-			catch {}
+			catch (System.Exception ex) { Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), ""); }
 			
 		}
 			#region Web Form Designer generated code

@@ -74,7 +74,7 @@ namespace SyleTo.Include.Installation.Ex
 				}
 
 			}
-			catch {}
+			catch (System.Exception ex) { Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), ""); }
 		}
 			#region Web Form Designer generated code
 			override protected void OnInit(EventArgs e)

@@ -83,9 +83,9 @@ namespace SyleTo.Include.Installation.Ex
 					try
 					{
 						//print only 3 images
-						sNewestCars=sNewestCars + Regex.Matches(sYahooPage,"<img[^>]*>")[1].ToString() + "<br><hr class=HorLine>";
-						sNewestCars=sNewestCars + Regex.Matches(sYahooPage,"<img[^>]*>")[3].ToString() + "<br><hr class=HorLine>";
-						sNewestCars=sNewestCars + Regex.Matches(sYahooPage,"<img[^>]*>")[4].ToString() + "<br><hr class=HorLine>";
+						sNewestCars=sNewestCars + SafeImage(Regex.Matches(sYahooPage,"<img[^>]*>")[1].ToString()) + "<br><hr class=HorLine>";
+						sNewestCars=sNewestCars + SafeImage(Regex.Matches(sYahooPage,"<img[^>]*>")[3].ToString()) + "<br><hr class=HorLine>";
+						sNewestCars=sNewestCars + SafeImage(Regex.Matches(sYahooPage,"<img[^>]*>")[4].ToString()) + "<br><hr class=HorLine>";
 
 						//Show it
 						sYahooPage=sNewestCars;
@@ -99,8 +99,19 @@ namespace SyleTo.Include.Installation.Ex
 				#endregion 
 
 			}
-			catch {}
+			catch (System.Exception ex) { Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), ""); }
 			
+		}
+
+		//SafeImage: the loaded page's image tag with its plain attributes alone, so none of the page's scripts comes along
+		private static string SafeImage(string sImage)
+		{
+			string sSafeImage="<img";
+			foreach (Match oAttribute in Regex.Matches(sImage,"\\s(src|alt|title|width|height)\\s*=\\s*(\"[^\"]*\"|'[^']*'|[^\\s>]+)",RegexOptions.IgnoreCase))
+			{
+				sSafeImage=sSafeImage + " " + oAttribute.Groups[1].Value + "=\"" + HttpUtility.HtmlAttributeEncode(HttpUtility.HtmlDecode(oAttribute.Groups[2].Value.Trim('"','\''))) + "\"";
+			}
+			return sSafeImage + ">";
 		}
 			#region Web Form Designer generated code
 			override protected void OnInit(EventArgs e)

@@ -31,12 +31,12 @@ namespace SyleTo.Include.Installation.Info {
                 System.Web.UI.Control UC = LoadControl(Main.ApplicationPath + "/" + UC_PATH);
                 UC.ID = "UC";
                 // The property is named by a string, so renaming it in UC_Overview breaks this
-                // silently.
+                // at run time.
                 m.Refl_SetProperty(UC, "PrintVersionLinkParameter", UC_PATH);
                 m.PH_MainData.Controls.Add(UC);
                 // The layout is attached last, after its content and property are in place.
                 this.PH_Main.Controls.Add(m);
-            } catch {}
+            } catch (System.Exception ex) { Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), ""); }
         }
     }
 }

@@ -54,7 +54,7 @@ namespace SyleTo.Include.Installation.Info
 					UC.PrintVersionLinkParameter = Server.UrlEncode(ApplicationPath + "/" + PrintVersionLinkParameter);
 					this.PH_Print_Version_Link.Controls.Add(UC);
 				}
-			} catch {}
+			} catch (System.Exception ex) { Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), ""); }
 		}
 	}
 }

@@ -63,7 +63,7 @@ namespace SyleTo.Include.Installation.Info {
 					AdSense.ID = "AS";
 					this.PH_AdSense.Controls.Add(AdSense);
 				}
-			} catch {}
+			} catch (System.Exception ex) { Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), ""); }
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace SyleTo.Include.Installation.Support
 
         private void Page_Load(object sender, System.EventArgs e)
         {
-            // Any exception is swallowed, so a failure leaves the page without the frame.
+            // Any exception is raised again with Error.RaiseError's report.
             try
             {
                 if (Main.ApplicationPath == "")
@@ -42,8 +42,9 @@ namespace SyleTo.Include.Installation.Support
                 UC.PH_MainData.Controls.Add(ctl);
                 PH_Main.Controls.Add(UC);
             }
-            catch
+            catch (System.Exception ex)
             {
+                Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), "");
             }
         }
 

@@ -27,8 +27,8 @@ namespace SyleTo.Include.Installation.Support
                     Main.Init();
                 }
 
-                // The loaded control must be a UC_Main; otherwise the cast throws and, being
-                // caught below, leaves PH_Main empty.
+                // The loaded control must be a UC_Main; otherwise the cast throws and the
+                // catch below raises it again with Error.RaiseError's report.
                 UC_Main UC = (UC_Main)LoadControl(Main.ApplicationPath + "/Common/UC_Main.ascx");
                 UC.ID = "m";
 
@@ -42,8 +42,9 @@ namespace SyleTo.Include.Installation.Support
                 UC.PH_MainData.Controls.Add(ctl);
                 PH_Main.Controls.Add(UC);
             }
-            catch
+            catch (System.Exception ex)
             {
+                Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), "");
             }
         }
 

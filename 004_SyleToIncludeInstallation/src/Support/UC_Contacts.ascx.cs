@@ -67,8 +67,9 @@ namespace SyleTo.Include.Installation.Support
                     PH_Print_Version_Link.Controls.Add(UC_link);
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), "");
             }
         }
 

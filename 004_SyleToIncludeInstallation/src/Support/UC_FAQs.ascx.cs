@@ -45,8 +45,8 @@ namespace SyleTo.Include.Installation.Support
         private string _PrintVersionLinkParameter = "";
 		
 		/// <summary>
-		/// Runs once the hosting frame joins the page; any exception is swallowed and
-		/// ApplicationPath keeps its empty default.
+		/// Runs once the hosting frame joins the page; any exception is raised
+		/// again with Error.RaiseError's report.
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -69,8 +69,9 @@ namespace SyleTo.Include.Installation.Support
                     PH_Print_Version_Link.Controls.Add(UC_link);
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                Installation.Error.RaiseError(ex, System.Reflection.MethodBase.GetCurrentMethod(), "");
             }
         }
 
